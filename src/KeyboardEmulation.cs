@@ -36,10 +36,10 @@ namespace SoftkeysWM
         /// </summary>
         internal static void VkDone()
         {
-            KeyboardEmulation.NativeMethods.keybd_event((byte)Keys.RWin, 0, KeyboardEmulation.NativeMethods.KEYEVENTF_SILENT, 0);
-            KeyboardEmulation.NativeMethods.keybd_event((byte)Keys.F6, 0, KeyboardEmulation.NativeMethods.KEYEVENTF_SILENT, 0);
-            KeyboardEmulation.NativeMethods.keybd_event((byte)Keys.F6, 0, KeyboardEmulation.NativeMethods.KEYEVENTF_KEYUP | KeyboardEmulation.NativeMethods.KEYEVENTF_SILENT, 0);
-            KeyboardEmulation.NativeMethods.keybd_event((byte)Keys.RWin, 0, KeyboardEmulation.NativeMethods.KEYEVENTF_KEYUP | KeyboardEmulation.NativeMethods.KEYEVENTF_SILENT, 0);
+            NativeMethods.keybd_event((byte)Keys.RWin, 0, NativeMethods.KEYEVENTF_SILENT, 0);
+            NativeMethods.keybd_event((byte)Keys.F6, 0, NativeMethods.KEYEVENTF_SILENT, 0);
+            NativeMethods.keybd_event((byte)Keys.F6, 0, NativeMethods.KEYEVENTF_KEYUP | NativeMethods.KEYEVENTF_SILENT, 0);
+            NativeMethods.keybd_event((byte)Keys.RWin, 0, NativeMethods.KEYEVENTF_KEYUP | NativeMethods.KEYEVENTF_SILENT, 0);
         }
 
     }
